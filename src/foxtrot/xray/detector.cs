@@ -23,6 +23,19 @@ namespace foxtrot.xray
         public int BitDepth { get { return 16; }}
         public int Amplitude { get { return _amp; }}
 
+        /// <summary>Finds the note in one block of PCM and raises Update if there is one.</summary>
+        public unsafe void Process(byte[] data)
+        {
+            System.Buffer.BlockCopy(data, 0, samplebuf, 0, BlockSize * 2);
+            sbyte* note;
+            fixed (short* samples = samplebuf)
+            fixed (float* freq = &_freq)
+            fixed (int* dev = &_dev, amp = &_amp)
+                if (!Module.processSamples(samples, &note, freq, dev, amp)) return;
+            _note = new string(note);
+            update();
+        }
+
         public delegate void __Delegate_Update (float frequency, string note, int deviation, int amplitude);
         public event __Delegate_Update Update;
 
