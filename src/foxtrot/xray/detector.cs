@@ -9,7 +9,7 @@ namespace foxtrot.xray
     /// </summary>
     public class detector
     {
-        private float _freq = (float)0.0;
+        private float _freq = 0.0f;
         private int _dev = 0;
         private int _amp = 0;
         private string _note = null;
